@@ -107,16 +107,16 @@ internal sealed class _SmallBasicProgram
 
             i = (i) + (1);
         }
-        if (Primitive.ConvertToBoolean((finditem) == ((Primitive)"")))
+        if (Primitive.ConvertToBoolean((getitemname) == ((Primitive)"뒤로")))
         {
-            TextWindow.WriteLine("입력하신 이름의 상품이 없습니다!");
-            howmuch();
+            checkitems();
         }
         else
         {
-            if (Primitive.ConvertToBoolean((finditem) == ((Primitive)"뒤로")))
+            if (Primitive.ConvertToBoolean((finditem) == ((Primitive)"")))
             {
-                checkitems();
+                TextWindow.WriteLine("입력하신 이름의 상품이 없습니다!");
+                howmuch();
             }
             else
             {

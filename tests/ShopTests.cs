@@ -61,6 +61,15 @@ public class ShopTests
     }
 
     [Fact]
+    public void BackAtTheNamePromptReturnsToTheList()
+    {
+        string output = Run("상품구입", "뒤로");
+
+        Assert.Equal(2, Count(output, List));
+        Assert.DoesNotContain("입력하신 이름의 상품이 없습니다!", output);
+    }
+
+    [Fact]
     public void ShowsTheSummaryAgainOnAnotherWordAndCancelReturnsToTheList()
     {
         string output = Run("상품구입", "Note", "1", "글쎄", "취소");
