@@ -13,9 +13,9 @@ internal sealed class _SmallBasicProgram
     private static Primitive selecteditem;
     private static Primitive getitemname;
     private static Primitive finditem;
-    private static Primitive manys;
+    private static Primitive quantity;
     private static Primitive totalresult;
-    private static Primitive sends;
+    private static Primitive shippingfee;
     private static Primitive names;
     private static Primitive deals;
 
@@ -36,7 +36,7 @@ internal sealed class _SmallBasicProgram
         @true = ("true");
         @null = (0);
         selecteditem = (0);
-        manys = (0);
+        quantity = (0);
         names = ("");
         deals = (0);
         checkitems();
@@ -129,7 +129,7 @@ internal sealed class _SmallBasicProgram
     internal static void howmany()
     {
         TextWindow.WriteLine("선택하신 상품을 얼마나 구매하시겠습니까?");
-        manys = TextWindow.Read();
+        quantity = TextWindow.Read();
         checkoutitem();
     }
 
@@ -140,24 +140,24 @@ internal sealed class _SmallBasicProgram
         TextWindow.WriteLine((Primitive)(""));
         TextWindow.WriteLine((Primitive)("상품명 : " + Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (0))));
         TextWindow.WriteLine((Primitive)("상품 가격 : " + Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (1))));
-        TextWindow.WriteLine((Primitive)("개수 : " + manys + " (" + Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (1)) * manys + ")"));
-        TextWindow.WriteLine((Primitive)("부가가치세 : 10% (" + Math.Round(Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (1)) * manys * (0.1)) + ")"));
+        TextWindow.WriteLine((Primitive)("개수 : " + quantity + " (" + Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (1)) * quantity + ")"));
+        TextWindow.WriteLine((Primitive)("부가가치세 : 10% (" + Math.Round(Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (1)) * quantity * (0.1)) + ")"));
         TextWindow.WriteLine("--------------------------------------------------------");
-        totalresult = (Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (1)) * manys) + (Math.Round(Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (1)) * manys * (0.1)));
+        totalresult = (Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (1)) * quantity) + (Math.Round(Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (1)) * quantity * (0.1)));
         TextWindow.WriteLine((Primitive)("총 가격 : " + totalresult));
-        sends = (0);
-        if (Primitive.ConvertToBoolean(((totalresult) - (Math.Round(Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (1)) * manys * (0.1)))) >= ((30000))))
+        shippingfee = (0);
+        if (Primitive.ConvertToBoolean(((totalresult) - (Math.Round(Primitive.GetArrayValue(Primitive.GetArrayValue(items, Primitive.GetArrayValue(selecteditem, (0))), (1)) * quantity * (0.1)))) >= ((30000))))
         {
             TextWindow.WriteLine("배송비 (3만원 이상일 경우 배송비 무료) : 0");
         }
         else
         {
             TextWindow.WriteLine("배송비 (3만원 이상일 경우 배송비 무료) : 2500");
-            sends = (2500);
+            shippingfee = (2500);
         }
         TextWindow.WriteLine((Primitive)(""));
         TextWindow.WriteLine("========================================================");
-        TextWindow.WriteLine((Primitive)("배송비 합산 총 가격 : " + (totalresult + sends)));
+        TextWindow.WriteLine((Primitive)("배송비 합산 총 가격 : " + (totalresult + shippingfee)));
         TextWindow.WriteLine((Primitive)(""));
         TextWindow.WriteLine("이 내역으로 주문하시겠습니까?");
         TextWindow.WriteLine("'구매'를 입력하면 위 내역으로 상품을 구입하고,");
