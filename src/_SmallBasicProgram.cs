@@ -16,8 +16,8 @@ internal sealed class _SmallBasicProgram
     private static Primitive quantity;
     private static Primitive totalresult;
     private static Primitive shippingfee;
-    private static Primitive names;
-    private static Primitive deals;
+    private static Primitive newitemname;
+    private static Primitive newitemprice;
 
     internal static void _Main()
     {
@@ -37,8 +37,8 @@ internal sealed class _SmallBasicProgram
         @null = (0);
         selecteditem = (0);
         quantity = (0);
-        names = ("");
-        deals = (0);
+        newitemname = ("");
+        newitemprice = (0);
         checkitems();
         TextWindow.PauseIfVisible();
         SmallBasicApplication.EndProgram();
@@ -195,10 +195,10 @@ internal sealed class _SmallBasicProgram
     {
         TextWindow.WriteLine("상품을 추가합니다.");
         TextWindow.WriteLine("상품의 이름을 입력해주세요.");
-        names = TextWindow.Read();
+        newitemname = TextWindow.Read();
         TextWindow.WriteLine((Primitive)(""));
         TextWindow.WriteLine("상품의 가격을 입력해주세요.");
-        deals = TextWindow.Read();
+        newitemprice = TextWindow.Read();
         TextWindow.WriteLine((Primitive)(""));
         checkadditems();
     }
@@ -206,8 +206,8 @@ internal sealed class _SmallBasicProgram
     internal static void checkadditems()
     {
         TextWindow.Clear();
-        TextWindow.WriteLine((Primitive)("상품명 : " + names));
-        TextWindow.WriteLine((Primitive)("상품 가격 : " + deals));
+        TextWindow.WriteLine((Primitive)("상품명 : " + newitemname));
+        TextWindow.WriteLine((Primitive)("상품 가격 : " + newitemprice));
         TextWindow.WriteLine((Primitive)(""));
         TextWindow.WriteLine("이 내용으로 추가하시겠습니까?");
         TextWindow.WriteLine("'확인'을 입력하면 제품이 추가되고,");
@@ -233,8 +233,8 @@ internal sealed class _SmallBasicProgram
     internal static void pushed()
     {
         TextWindow.WriteLine((Primitive)(""));
-        items = Primitive.SetArrayValue(Primitive.SetArrayValue(names, Primitive.GetArrayValue(items, Array.GetItemCount(items)), (0)), items, Array.GetItemCount(items));
-        items = Primitive.SetArrayValue(Primitive.SetArrayValue(deals, Primitive.GetArrayValue(items, (Array.GetItemCount(items)) - (1)), (1)), items, (Array.GetItemCount(items)) - (1));
+        items = Primitive.SetArrayValue(Primitive.SetArrayValue(newitemname, Primitive.GetArrayValue(items, Array.GetItemCount(items)), (0)), items, Array.GetItemCount(items));
+        items = Primitive.SetArrayValue(Primitive.SetArrayValue(newitemprice, Primitive.GetArrayValue(items, (Array.GetItemCount(items)) - (1)), (1)), items, (Array.GetItemCount(items)) - (1));
         TextWindow.WriteLine("상품이 성공적으로 추가되었습니다!");
         TextWindow.WriteLine((Primitive)(""));
         TextWindow.WriteLine("엔터를 누르면 상품 목록으로 이동합니다.");
